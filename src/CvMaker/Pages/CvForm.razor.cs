@@ -569,8 +569,8 @@ namespace CvMaker.Pages
         private int paddingSize = 2, marginsize = 2;
 
         private string[] colorMotives = new[] { "bg-primary text-white", "bg-secondary text-white", "bg-success text-white", "bg-danger text-white", "bg-warning text-dark", "bg-info text-white", "bg-light text-dark", "bg-dark text-white", "bg-white text-dark" };
-        private string[] fonts = new[] {"Segoe UI", "Roboto", @"""Helvetica Neue"", Arial, sans - serif",
-    @"""Times New Roman"", Times, serif", "Arial, Helvetica, sans - serif",
+        private string[] fonts = new[] {"Segoe UI", "Roboto", @"""Helvetica Neue"", Arial, sans-serif",
+    @"""Times New Roman"", Times, serif", "Arial, Helvetica, sans-serif",
     @"Impact, Charcoal, sans-serif", @"""Lucida Console"", Courier, monospace",
     "Tahoma, Geneva, sans-serif", "Verdana, Geneva, sans-serif", "Georgia, serif"
 };

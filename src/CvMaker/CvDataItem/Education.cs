@@ -1,0 +1,7 @@
+namespace CvDataItem
+{
+    public class Education : Experience
+    {
+        public string Degree { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace CvDataItem
+{
+    public class Language
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+}
