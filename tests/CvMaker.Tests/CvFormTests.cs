@@ -92,7 +92,7 @@ namespace CvMaker.Tests
             Assert.Contains("Acme" + Period(2019, 2021) + " About: Built things", summary);
             Assert.Contains("Globex" + new DateTime(2022, 1, 2).ToShortDateString() + " to now", summary);
             Assert.DoesNotContain("Initech", summary);
-            Assert.Single(cut.FindAll("#CvSummary div.font-weight-light").Where(line => line.TextContent.Contains("About:")));
+            Assert.Single(cut.FindAll("#CvSummary div.font-weight-light"), line => line.TextContent.Contains("About:"));
         }
 
         [Fact]
