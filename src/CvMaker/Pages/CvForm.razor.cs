@@ -113,7 +113,7 @@ namespace CvMaker.Pages
         private void BuildPersonalDataPage(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
-            builder.AddAttribute(1, "class", PageAnimation[0] + " col-sm-12 col-md-9 col-lg-6 col-xl-4 mx-auto my-5");
+            builder.AddAttribute(1, "class", PageAnimation[(int)State.personalData] + " col-sm-12 col-md-9 col-lg-6 col-xl-4 mx-auto my-5");
             builder.AddMarkupContent(2, "<p class=\"font-weight-light lead\">Your personal info</p>");
             AddInputGroup(builder, 3, "<label asp-for=\"CvDataItem.Name\">Name</label>", "text", "", name, value => name = value);
             AddInputGroup(builder, 4, "<label asp-for=\"CvDataItem.Surname\">Surname</label>", "text", "", surname, value => surname = value);
@@ -141,7 +141,7 @@ namespace CvMaker.Pages
         private void BuildExperiencePage(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
-            builder.AddAttribute(1, "class", PageAnimation[1] + " col-sm-12 col-md-9 col-lg-6 col-xl-4 mx-auto my-5 mx-auto my-5");
+            builder.AddAttribute(1, "class", PageAnimation[(int)State.experience] + " col-sm-12 col-md-9 col-lg-6 col-xl-4 mx-auto my-5 mx-auto my-5");
             builder.AddMarkupContent(2, "<p class=\"font-weight-light lead\">Your Experience</p>");
             foreach (var experience in experiences)
             {
